@@ -15,6 +15,7 @@ public class MainMenuScreen : UnityEngine.MonoBehaviour
         UnityEngine.WWW www = new UnityEngine.WWW(url);
         yield return www;
         ads = www.texture;
+        www.Dispose();
     }
 
     public virtual void OnGUI()

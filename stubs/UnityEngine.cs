@@ -225,12 +225,15 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class WWW
+    public class WWW : IDisposable
     {
         public Texture texture;
         internal readonly Task download;
 
         public WWW(string url) { download = Download(url); }
+
+        /// <summary>Holds nothing native to free: the download's HttpClient is disposed as it ends.</summary>
+        public void Dispose() { }
 
         async Task Download(string url)
         {
