@@ -15,14 +15,14 @@ public class EnemySpawner : UnityEngine.MonoBehaviour
     {
         // Hides the listed renderers at start, so the trigger volume's meshes stay invisible while
         // their colliders still work.
-        for (int r = 0; r < UnityScript.Lang.Extensions.get_length(disableRenderers); r++) ((UnityEngine.Renderer)disableRenderers[r]).enabled = false;
+        for (int r = 0; r < UnityScript.Lang.Extensions.get_length(disableRenderers); r++) disableRenderers[r].enabled = false;
     }
 
     public virtual void OnTriggerStay(UnityEngine.Collider other)
     {
         // OnTriggerStay fires every physics step while the player is inside, so a coroutine starts
         // each step; the wait flag makes all but one of them exit at once.
-        if (((UnityEngine.Component)other).CompareTag("Player")) StartCoroutine_Auto(Spawn());
+        if (other.CompareTag("Player")) StartCoroutine_Auto(Spawn());
     }
 
     public virtual System.Collections.IEnumerator Spawn()
@@ -48,7 +48,7 @@ public class EnemySpawner : UnityEngine.MonoBehaviour
             else
             {
                 // Once the waves run out, the next trigger removes the spawner object itself.
-                UnityEngine.Object.Destroy(((UnityEngine.Component)this).gameObject);
+                UnityEngine.Object.Destroy(gameObject);
             }
         }
     }
