@@ -15,7 +15,7 @@ public class EnemySpawner : UnityEngine.MonoBehaviour
     {
         // Hides the listed renderers at start, so the trigger volume's meshes stay invisible while
         // their colliders still work.
-        for (int r = 0; r < UnityScript.Lang.Extensions.get_length(disableRenderers); r++) disableRenderers[r].enabled = false;
+        for (int r = 0; r < disableRenderers.Length; r++) disableRenderers[r].enabled = false;
     }
 
     public virtual void OnTriggerStay(UnityEngine.Collider other)
@@ -37,8 +37,8 @@ public class EnemySpawner : UnityEngine.MonoBehaviour
                 yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.Range(yieldTimeMin, yieldTimeMax));
                 for (int i = 0; i < enemiesToSpawnAtTheSameTime; i++)
                 {
-                    UnityEngine.GameObject enemyToSpawn = enemyPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(enemyPrefabs))];
-                    UnityEngine.Transform spawnPoint = spawnPoints[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(spawnPoints))];
+                    UnityEngine.GameObject enemyToSpawn = enemyPrefabs[UnityEngine.Random.Range(0, enemyPrefabs.Length)];
+                    UnityEngine.Transform spawnPoint = spawnPoints[UnityEngine.Random.Range(0, spawnPoints.Length)];
                     UnityEngine.Object.Instantiate(enemyToSpawn, spawnPoint.position, spawnPoint.rotation);
                 }
                 // The count falls by one per wave, not per enemy; 20 waves of 3 enemies spawn 60.

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine and UnityScript's runtime: not Unity, only the members that src/ calls,
+// Stand-in for the Unity engine: not Unity, only the members that src/ calls,
 // with a small player loop (Player) for the host program that Unity would be.
 using System;
 using System.Collections;
@@ -266,13 +266,5 @@ namespace UnityEngine
                         if (component is MonoBehaviour script) script.PlayFrame();
             Input.clicked = false;
         }
-    }
-}
-
-namespace UnityScript.Lang
-{
-    public static class Extensions
-    {
-        public static int get_length(Array array) => array.Length;
     }
 }
