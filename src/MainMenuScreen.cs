@@ -31,7 +31,6 @@ public class MainMenuScreen : UnityEngine.MonoBehaviour
         // clear background colour hides their button frame.
         UnityEngine.GUI.skin = null;
         UnityEngine.GUI.backgroundColor = UnityEngine.Color.clear;
-        // Loading a level by empty name is left as it stands.
         if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 250, (UnityEngine.Screen.height / 2) - 370, 512, 256), title)) UnityEngine.Application.LoadLevel("");
         if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 270, (UnityEngine.Screen.height / 2) + 180, 248, 63), logo)) UnityEngine.Application.OpenURL("http://arcade.example/zombie-strike-2/more-games/");
         // Clicking the ad area opens the portal page even while the ad texture is still missing.
